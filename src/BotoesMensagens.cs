@@ -7,7 +7,7 @@ public class BotoesMensagens : MonoBehaviour {
 	public Camera cam;
 
 	private ControladorGame controladorGame;
-	private ControladorGameOver controladorGameOver;
+	private ControladorGameOverNew controladorGameOver;
 	private bool fecharJogo = false;
 	
 	private bool chamaGUI = false;
@@ -18,7 +18,7 @@ public class BotoesMensagens : MonoBehaviour {
 	void Start () {
 		
 		controladorGame = (ControladorGame)GameObject.FindObjectOfType(typeof(ControladorGame));
-		controladorGameOver = (ControladorGameOver)GameObject.FindObjectOfType(typeof(ControladorGameOver));
+		controladorGameOver = (ControladorGameOverNew)GameObject.FindObjectOfType(typeof(ControladorGameOverNew));
 		chamaGUI = false;
 		fecharJogo = false;
 	}

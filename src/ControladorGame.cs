@@ -67,7 +67,7 @@ public class ControladorGame : MonoBehaviour {
 	int score;
 	Vector3 startPositionPlayer;
 	GameStates currentState = GameStates.SPLASHSCREEN;
-	ControladorGameOver controladorGameOver;
+	ControladorGameOverNew controladorGameOver;
 	ControladorSpawnsInimigos controladorSpawnsInimigos;
 	bool canPlay;
 	float currentTimeToPlayAgain;
@@ -101,7 +101,7 @@ public class ControladorGame : MonoBehaviour {
 		// The spawn point is captured once here, and every state that pins the player (menu,
 		// tutorial, shop, ranking) moves it back to this position.
 		startPositionPlayer = player.position;
-		controladorGameOver = FindObjectOfType (typeof(ControladorGameOver)) as ControladorGameOver;
+		controladorGameOver = FindObjectOfType (typeof(ControladorGameOverNew)) as ControladorGameOverNew;
 		controladorSpawnsInimigos = FindObjectOfType (typeof(ControladorSpawnsInimigos)) as ControladorSpawnsInimigos;
 		animatorPlayer = naveMesh.GetComponent (typeof(Animator)) as Animator;
 		contadorTempoAnimacaoBaleado = 0;
