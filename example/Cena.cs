@@ -181,8 +181,8 @@ public class Cena
 
 		// Geradores na borda direita
 		ControladorSpawnsInimigos inimigos = Objeto("ControladorSpawnsInimigos", null, 10, 0).AddComponent<ControladorSpawnsInimigos>();
-		inimigos.minHeight = -3;
-		inimigos.maxHeight = 2.5f;
+		inimigos.minHeight = -1.5f;
+		inimigos.maxHeight = 1.5f;
 		inimigos.rateSpawnMin1 = 1.2f;
 		inimigos.rateSpawnMax1 = 2;
 		inimigos.rateSpawnMin2 = 1;
