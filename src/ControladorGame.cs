@@ -296,6 +296,8 @@ public class ControladorGame : MonoBehaviour {
 	}
 	
 	public void ExitGameOverNew() {
+		SetPrimeiraVezTutorialPodeComecar (false);
+		CallGameTutorial ();
 	}
 
 	public void ExitGameOverDefault() {
