@@ -36,7 +36,7 @@ public class CenarioTestes
 		for (int i = 0; i < 200 && partida.estado == GameStates.INGAME; i++)
 			partida.Rodar("hold 100 100 1");
 		partida.Ate(() => partida.estado == GameStates.RANKING, 300);
-		partida.Rodar("frames 1", "tap BT_Restart");
+		partida.Rodar("tap BT_Restart");
 		Assert.True(jogo.cenario_01.activeSelf);
 		Assert.False(jogo.cenario_03.activeSelf);
 	}

@@ -39,6 +39,16 @@ public class Partida
 		Rodar("frames 130", "tap BT_Play_Apresentacao", "frames 20", "tap 400 360");
 	}
 
+	/// <summary>A round played into the ground, up to the game-over panel.</summary>
+	public void ChegarAoRanking()
+	{
+		Jogar();
+		for (int i = 0; i < 200 && estado == GameStates.INGAME; i++)
+			Rodar("hold 100 100 1");
+		Ate(() => estado == GameStates.RANKING, 300);
+		Rodar("frames 1");
+	}
+
 	/// <summary>Runs frames until the condition holds, at most limite of them.</summary>
 	public bool Ate(Func<bool> condicao, int limite)
 	{
