@@ -186,7 +186,7 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
 
-		public Vector3 localPosition { get; set; }
+		internal Vector3 localPosition { get; set; }
 		public Quaternion rotation { get; set; } = Quaternion.identity;
 		public Vector3 eulerAngles { get; set; }
 

@@ -33,7 +33,6 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = new Vector3(1, 1, 1);
 	}
 
@@ -44,13 +43,12 @@ namespace UnityEngine
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 offset { get; set; }
 		public Vector2 size { get; set; } = new Vector2(1, 1);
 
-		internal float MinX => transform.position.x + offset.x - size.x / 2;
-		internal float MaxX => transform.position.x + offset.x + size.x / 2;
-		internal float MinY => transform.position.y + offset.y - size.y / 2;
-		internal float MaxY => transform.position.y + offset.y + size.y / 2;
+		internal float MinX => transform.position.x - size.x / 2;
+		internal float MaxX => transform.position.x + size.x / 2;
+		internal float MinY => transform.position.y - size.y / 2;
+		internal float MaxY => transform.position.y + size.y / 2;
 
 		internal bool Overlaps(BoxCollider2D other) =>
 			MinX < other.MaxX && other.MinX < MaxX && MinY < other.MaxY && other.MinY < MaxY;
@@ -73,7 +71,7 @@ namespace UnityEngine
 			hitInfo = new RaycastHit();
 			float nearest = maxDistance;
 			foreach (BoxCollider box in Engine.ActiveComponents<BoxCollider>()) {
-				Vector3 center = box.transform.position + box.center;
+				Vector3 center = box.transform.position;
 				float enter = 0, leave = maxDistance;
 				if (Slab(ray.origin.x, ray.direction.x, center.x, box.size.x, ref enter, ref leave)
 					&& Slab(ray.origin.y, ray.direction.y, center.y, box.size.y, ref enter, ref leave)
@@ -110,8 +108,9 @@ namespace UnityEngine
 				if (!box.enabled || (layerMask & (1 << box.gameObject.layer)) == 0)
 					continue;
 				float enter = 0, leave = 1;
-				if (Physics.Slab(start.x, end.x - start.x, (box.MinX + box.MaxX) / 2, box.size.x, ref enter, ref leave)
-					&& Physics.Slab(start.y, end.y - start.y, (box.MinY + box.MaxY) / 2, box.size.y, ref enter, ref leave)
+				Vector3 center = box.transform.position;
+				if (Physics.Slab(start.x, end.x - start.x, center.x, box.size.x, ref enter, ref leave)
+					&& Physics.Slab(start.y, end.y - start.y, center.y, box.size.y, ref enter, ref leave)
 					&& enter <= nearest) {
 					nearest = enter;
 					hit.collider = box;
