@@ -65,9 +65,10 @@ namespace UnityEngine
 			List<MonoBehaviour> behaviours = Behaviours();
 			foreach (MonoBehaviour behaviour in behaviours)
 				Started(behaviour);
-			if (Time.timeScale != 0)
+			if (Time.timeScale != 0) {
 				Call(behaviours, "FixedUpdate");
-			PhysicsStep();
+				PhysicsStep();
+			}
 			Call(behaviours, "Update");
 			foreach (var invoke in invokes.FindAll(i => i.due <= Time.time)) {
 				invokes.Remove(invoke);
@@ -129,15 +130,7 @@ namespace UnityEngine
 						Send(behaviour, "OnEnable");
 		}
 
-		static List<MonoBehaviour> Behaviours()
-		{
-			var found = new List<MonoBehaviour>();
-			foreach (GameObject go in Active())
-				foreach (Component component in go.components)
-					if (component is MonoBehaviour behaviour)
-						found.Add(behaviour);
-			return found;
-		}
+		static List<MonoBehaviour> Behaviours() => new List<MonoBehaviour>(ActiveComponents<MonoBehaviour>());
 
 		static bool Running(MonoBehaviour behaviour)
 		{
