@@ -71,7 +71,6 @@ public class Cena
 
 		jogo.splashScreen = Imagem("splashScreen", null, 150, 0);
 		jogo.tempoSplashScreen = 2;
-		jogo.tempoApresentacao = 2;
 
 		jogo.menuApresentacao = Menu("menuApresentacao", 30, jogo.cameraApresentacao);
 		Botao("BT_Play_Apresentacao", jogo.menuApresentacao, 30, 1.5f);
@@ -91,7 +90,6 @@ public class Cena
 		GameObject naveMesh = Imagem("NaveMesh", objetoNave, -6, 0);
 		naveMesh.AddComponent<Animator>();
 		Comportamentos nave = cena.nave = objetoNave.AddComponent<Comportamentos>();
-		nave.nave = objetoNave;
 		nave.mesh = naveMesh.transform;
 		nave.deslocamentoVertical = 0.05f;
 		// Linhas de mira: tres a frente, ate onde um disparo chega no seu segundo, e cinco de pe
@@ -171,7 +169,6 @@ public class Cena
 		jogo.tempoGameOverContinue = 2;
 		jogo.tempoGameOverExit = 2;
 		jogo.localConfirmacaoSaidaPrincipal = Confirmacao("localConfirmacaoSaidaPrincipal", 0);
-		jogo.skin = new GUIStyle();
 
 		jogo.localInicialTunel = Objeto("localInicialTunel", null, 10, 0, -0.5f).transform;
 		jogo.tunel = Prefab(Imagem("Tunel", null, 0, 0, -0.5f));
@@ -241,7 +238,7 @@ public class Cena
 		Imagem("bonus", mercado.abaBonus, 90, 0.5f);
 		mercado.valorArmas = new[] { 0, 20, 60, 120 };
 		mercado.valorForca = new[] { 0, 15, 45, 90 };
-		mercado.listaArmas = Itens("Arma", mercado.abaArmas);
+		Itens("Arma", mercado.abaArmas);
 		Itens("Forca", mercado.abaForca);
 		mercado.texturasArmasHabilitadas = Texturas("Arma", "habilitada");
 		mercado.texturasArmasDesabilitadas = Texturas("Arma", "desabilitada");
@@ -324,14 +321,10 @@ public class Cena
 		return botao;
 	}
 
-	static GameObject[] Itens(string item, GameObject aba)
+	static void Itens(string item, GameObject aba)
 	{
-		var itens = new GameObject[4];
-		for (int i = 0; i < 4; i++) {
-			itens[i] = Botao(item + "_" + (i + 1), aba, 84 + i * 4, 1);
-			itens[i].tag = "ITENS_VENDA";
-		}
-		return itens;
+		for (int i = 0; i < 4; i++)
+			Botao(item + "_" + (i + 1), aba, 84 + i * 4, 1).tag = "ITENS_VENDA";
 	}
 
 	static TextMesh Texto(string nome, float x, float y)
@@ -350,12 +343,11 @@ public class Cena
 		return camera;
 	}
 
-	static BoxCollider2D Caixa(GameObject objeto, float largura, float altura, bool gatilho)
+	static void Caixa(GameObject objeto, float largura, float altura, bool gatilho)
 	{
 		BoxCollider2D caixa = objeto.AddComponent<BoxCollider2D>();
 		caixa.size = new Vector2(largura, altura);
 		caixa.isTrigger = gatilho;
-		return caixa;
 	}
 
 	// Um menu inativo com os icones de som e musica, que seguem as prefs
