@@ -82,19 +82,18 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (GameObject go in Engine.Active())
-				if (go.GetComponent(type) is Component found)
-					return found;
+			foreach (Component component in Engine.ActiveComponents<Component>())
+				if (type.IsInstanceOfType(component))
+					return component;
 			return null;
 		}
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			var found = new List<Object>();
-			foreach (GameObject go in Engine.Active())
-				foreach (Component component in go.components)
-					if (type.IsInstanceOfType(component))
-						found.Add(component);
+			foreach (Component component in Engine.ActiveComponents<Component>())
+				if (type.IsInstanceOfType(component))
+					found.Add(component);
 			Array array = Array.CreateInstance(type, found.Count);
 			for (int i = 0; i < found.Count; i++)
 				array.SetValue(found[i], i);
