@@ -46,8 +46,7 @@ namespace UnityEngine
 		/// <summary>Takes the object out of the running scene: a template that scripts instantiate.</summary>
 		public static void Prefab(GameObject go)
 		{
-			roots.Remove(go);
-			SetInScene(go, false);
+			Remove(go);
 		}
 
 		public static void SetInput(Vector3 pointer, bool held, KeyCode? key)
@@ -90,17 +89,17 @@ namespace UnityEngine
 		{
 			var found = new List<GameObject>();
 			foreach (GameObject root in roots.ToArray())
-				Walk(root, found, true);
+				Walk(root, found);
 			return found;
 		}
 
-		static void Walk(GameObject go, List<GameObject> found, bool activeOnly)
+		static void Walk(GameObject go, List<GameObject> found)
 		{
-			if (activeOnly && !go.activeOwn)
+			if (!go.activeOwn)
 				return;
 			found.Add(go);
 			foreach (Transform child in go.transform.children)
-				Walk(child.gameObject, found, activeOnly);
+				Walk(child.gameObject, found);
 		}
 
 		static void Remove(GameObject go)
@@ -123,7 +122,7 @@ namespace UnityEngine
 		internal static void Enabled(GameObject go)
 		{
 			var found = new List<GameObject>();
-			Walk(go, found, true);
+			Walk(go, found);
 			foreach (GameObject each in found)
 				foreach (Component component in each.components.ToArray())
 					if (component is MonoBehaviour behaviour)
