@@ -82,12 +82,12 @@ public class ControladorGame : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Start writes these four PlayerPrefs keys every launch, so the values set here replace
-		// whatever was saved before for Score, Money, Arma and Forca.
-		PlayerPrefs.SetInt("Score", 0);
-		PlayerPrefs.SetInt("Money", 2);
-		PlayerPrefs.SetInt("Arma", 3);
-		PlayerPrefs.SetInt("Forca", 3);
+		// Start writes these four PlayerPrefs keys every launch with what was saved before; the
+		// values here stand only for a key that was never saved.
+		PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0));
+		PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money", 2));
+		PlayerPrefs.SetInt("Arma", PlayerPrefs.GetInt("Arma", 3));
+		PlayerPrefs.SetInt("Forca", PlayerPrefs.GetInt("Forca", 3));
 
 
 		// ZerarTudo runs only when NOVO_USUARIO is absent; it writes that key, so later launches

@@ -9,8 +9,7 @@ public class CenarioTestes
 	[Fact]
 	public void Aos500UmTunelLevaAoCenario02EAos1000OutroTrazAMusicaDaFase2EOCenario03()
 	{
-		new Partida().Rodar("frames 1");
-		var partida = new Partida(primeiroLancamento: false);
+		var partida = Partida.ComProgresso(3, 3);
 		partida.Jogar();
 		ControladorGame jogo = partida.jogo;
 		Assert.True(partida.Ate(() => jogo.GetScore() >= 500, 6000));

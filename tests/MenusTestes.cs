@@ -105,8 +105,7 @@ public class MenusTestes
 	[Fact]
 	public void NoMercadoSeCompraAArmaEAForcaQueODinheiroPagaEASeguinteRodadaUsaAArma()
 	{
-		new Partida().Rodar("frames 1");
-		var partida = new Partida(primeiroLancamento: false);
+		var partida = Partida.ComProgresso(3, 3);
 		partida.Rodar("frames 130", "tap BT_New_Game_Apresentacao", "frames 20", "tap 400 360");
 		Assert.True(partida.Ate(() => partida.estado == GameStates.RANKING, 6000));
 		partida.Rodar("frames 1", "tap BT_Mercado", "frames 1");

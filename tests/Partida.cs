@@ -21,6 +21,16 @@ public class Partida
 		comandos = new Comandos(cena, TextWriter.Null);
 	}
 
+	/// <summary>A later launch, after a first one that left this weapon and strength saved.</summary>
+	public static Partida ComProgresso(int arma, int forca)
+	{
+		new Partida().Rodar("frames 1");
+		PlayerPrefs.SetInt("Arma", arma);
+		PlayerPrefs.SetInt("Forca", forca);
+		PlayerPrefs.Save();
+		return new Partida(primeiroLancamento: false);
+	}
+
 	public ControladorGame jogo => cena.jogo;
 	public GameStates estado => jogo.GetCurrentState();
 

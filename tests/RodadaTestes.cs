@@ -43,8 +43,7 @@ public class RodadaTestes
 	[Fact]
 	public void UmInimigoNaMiraFazANaveDispararAArmaGuardada()
 	{
-		new Partida().Rodar("frames 1");
-		var partida = new Partida(primeiroLancamento: false);
+		var partida = Partida.ComProgresso(3, 3);
 		partida.Jogar();
 		partida.Ouvidos();
 		Assert.True(partida.Ate(() => Partida.Ativos<Disparo>().Length > 0, 1200));

@@ -40,7 +40,7 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value) => All[key] = value;
 		public static void SetString(string key, string value) => All[key] = value;
-		public static int GetInt(string key) => All.GetValueOrDefault(key) is int value ? value : 0;
+		public static int GetInt(string key, int defaultValue = 0) => All.GetValueOrDefault(key) is int value ? value : defaultValue;
 		public static string GetString(string key) => All.GetValueOrDefault(key) as string ?? "";
 		public static bool HasKey(string key) => All.ContainsKey(key);
 
