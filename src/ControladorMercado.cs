@@ -211,7 +211,7 @@ public class ControladorMercado : MonoBehaviour
 							if (armasLiberadas[0])
 							{
 								// Price and index are captured at selection time. The buy button
-								// uses these values, not the state at purchase.
+								// uses these values and checks only Money again.
 								selecionouArma = GameObject.Find(info.transform.name);
 								selecionouArmaNoValor = valorArmas[0];
 								selecionouIndiceArma = 0;
@@ -298,19 +298,19 @@ public class ControladorMercado : MonoBehaviour
 					}
 				}
 				
-				// Money drops by the price stored at selection. Affordability rests on the item
-				// flag, which VerificaArmas sets true only when Money >= price. Example: Money 500
-				// and price 300 leave 200.
+				// Money drops by the price stored at selection, and only while Money still covers
+				// it: a purchase in the other tab may have spent it since. Example: Money 500 and
+				// price 300 leave 200.
 				if ( info.transform.name == "Buy_Armas" ){
-					if (selecionouIndiceArma > 0)
+					if (selecionouIndiceArma > 0 && PlayerPrefs.GetInt("Money") >= selecionouArmaNoValor)
 					{
 						int newMoney = 0;
 						newMoney = (int)(((int)PlayerPrefs.GetInt("Money")) - selecionouArmaNoValor);
 						PlayerPrefs.SetInt("Money",newMoney);
-						// Saved "Arma" holds the bought index, while currentArma holds index + 1.
-						// Example: Arma_3 is index 2, so it saves 2 and sets currentArma to 3.
+						// Saved "Arma" and currentArma hold the bought index, as Start loads it.
+						// Example: Arma_3 is index 2, so it saves 2.
 						PlayerPrefs.SetInt("Arma",selecionouIndiceArma);
-						currentArma = selecionouIndiceArma + 1;
+						currentArma = selecionouIndiceArma;
 						selecionouIndiceArma = -1;
 						// Buying a weapon resets saved strength to 0, so strength slot 1 shows as
 						// in use again.
@@ -323,14 +323,14 @@ public class ControladorMercado : MonoBehaviour
 					}
 				}
 				else if (info.transform.name == "Buy_Forca"){
-					if (selecionouIndiceForca > 0)
+					if (selecionouIndiceForca > 0 && PlayerPrefs.GetInt("Money") >= selecionouForcaNoValor)
 					{
 						int newMoney = 0;
 						newMoney = (int)(((int)PlayerPrefs.GetInt("Money")) - selecionouForcaNoValor);
 						PlayerPrefs.SetInt("Money",newMoney);
 						// Buying strength leaves the saved weapon unchanged.
 						PlayerPrefs.SetInt("Forca",selecionouIndiceForca);
-						currentForca = selecionouIndiceForca + 1;
+						currentForca = selecionouIndiceForca;
 						selecionouIndiceForca = -1;
 						ControladorSom.instance.PlaySound(SonsGame.COMPRA_MERCADO);
 						PlayerPrefs.Save();

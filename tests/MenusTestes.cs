@@ -100,6 +100,8 @@ public class MenusTestes
 		Assert.Contains("BT_Sim", partida.Vistos());
 	}
 
+	static string Progresso() => $"Money={PlayerPrefs.GetInt("Money")} Arma={PlayerPrefs.GetInt("Arma")} Forca={PlayerPrefs.GetInt("Forca")}";
+
 	static string Textura(string item) => GameObject.Find(item).renderer.material.mainTexture.name;
 
 	[Fact]
@@ -137,6 +139,15 @@ public class MenusTestes
 		Assert.Equal(1, PlayerPrefs.GetInt("Arma"));
 		Assert.Equal(dinheiro - 35, PlayerPrefs.GetInt("Money"));
 
+		PlayerPrefs.SetInt("Money", 60);
+		partida.Rodar("tap BT_Armas", "frames 1", "tap Arma_3", "frames 1", "tap BT_Forca", "frames 1", "tap Forca_3", "frames 1", "tap Buy_Forca", "frames 1");
+		partida.Rodar("tap BT_Armas", "frames 1", "tap Buy_Armas", "frames 1");
+		Assert.Equal("Money=15 Arma=1 Forca=2", Progresso());
+		PlayerPrefs.SetInt("Money", 120);
+		partida.Rodar("tap BT_Forca", "frames 1", "tap Forca_4", "frames 1", "tap BT_Armas", "frames 1", "tap Arma_3", "frames 1", "tap Buy_Armas", "frames 1");
+		partida.Rodar("tap BT_Forca", "frames 1", "tap Buy_Forca", "frames 1");
+		Assert.Equal("Money=60 Arma=2 Forca=0", Progresso());
+
 		partida.Rodar("tap BT_Bonus");
 		Assert.True(mercado.abaBonus.activeSelf);
 		Assert.False(mercado.abaForca.activeSelf || mercado.abaArmas.activeSelf);
@@ -147,8 +158,8 @@ public class MenusTestes
 		partida.Rodar("frames 20", "tap 400 360");
 		partida.Ouvidos();
 		Assert.True(partida.Ate(() => Partida.Ativos<Disparo>().Length > 0, 1200));
-		Assert.Equal(TiposDisparo.MISSIL, Partida.Ativos<Disparo>()[0].tipoDisparo);
-		Assert.Contains("somDisparoArma_2", partida.Ouvidos());
+		Assert.Equal(TiposDisparo.TORPEDO, Partida.Ativos<Disparo>()[0].tipoDisparo);
+		Assert.Contains("somDisparoArma_3", partida.Ouvidos());
 	}
 
 	[Fact]
