@@ -47,9 +47,9 @@ public class ControladorPause : MonoBehaviour
                 {
                     
                     isPaused = false;
-                    // Resuming restores time but does not call PausaMusica(false), so music stays
-                    // paused unless something else restarts it.
+                    // Resuming restores time and the music paused above.
                     Time.timeScale = 1.0f;
+                    ControladorMusica.instance.PausaMusica(false);
                 }
 
             }
