@@ -106,13 +106,12 @@ public class Comportamentos : MonoBehaviour {
 					inAnim = true;
 					transform.position = new Vector3(transform.position.x, transform.position.y + deslocamentoVertical,transform.position.z);
 					sobe = false;
+					ControladorSom.instance.PlaySound(SonsGame.VERTICAL_PLAYER);
 				}else if(desce){
 					transform.position = new Vector3(transform.position.x, transform.position.y - deslocamentoVertical,transform.position.z);
 					desce = false;
+					ControladorSom.instance.PlaySound(SonsGame.VERTICAL_PLAYER);
 				}
-				
-				// This sound plays every unpaused in-game frame, whether or not the craft moved.
-				ControladorSom.instance.PlaySound(SonsGame.VERTICAL_PLAYER);
 				
 			}
 		}else if(Input.GetMouseButtonDown(0) && controladorGame.GetCurrentState() == GameStates.TUTORIAL && controladorGame.CanPlay()){
