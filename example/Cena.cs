@@ -205,6 +205,10 @@ public class Cena
 		objetos.rateSpawnMax1 = 4;
 		objetos.rateSpawnMin2 = 1.5f;
 		objetos.rateSpawnMax2 = 3;
+		objetos.rateSpawnMin3 = 1.2f;
+		objetos.rateSpawnMax3 = 2.5f;
+		objetos.heightArvore = -3;
+		objetos.heightPneuDuplo = -3.4f;
 		objetos.maxSpawnTubes = 2;
 		objetos.listaTubes = new List<GameObject>();
 		objetos.listaTubesInativos = new List<GameObject>();

@@ -71,11 +71,13 @@ public class ControladorSpawnObjetos2 : MonoBehaviour
         random = 0;
 
         // A new threshold is drawn every frame, so the real wait is random and the first draw to
-        // fall below the counter wins; phases past the first all use range 2.
+        // fall below the counter wins; each phase of the prefab lists uses its own range.
         if (controladorGame.GetScore () <= arrIntervaloChamaOutro [0])     
             random = Random.Range(rateSpawnMin1,rateSpawnMax1);
-        else        
+        else if (controladorGame.GetScore () <= arrIntervaloChamaOutro [1])
             random = Random.Range(rateSpawnMin2,rateSpawnMax2);            
+        else
+            random = Random.Range(rateSpawnMin3,rateSpawnMax3);
         
         if (currentRateSpawn <= random) 
         {
@@ -83,8 +85,8 @@ public class ControladorSpawnObjetos2 : MonoBehaviour
         }
         currentRateSpawn = 0;
         
-        // Each spawn throws away the pool reference and instantiates maxSpawnTubes new inactive
-        // objects, then activates only one of them.
+        // Each spawn rebuilds the pool with maxSpawnTubes new inactive objects, then activates
+        // only one of them.
         if (VerificaQualListaPrefabsChamar()==true)
         {
             Spawn ();
@@ -101,7 +103,7 @@ public class ControladorSpawnObjetos2 : MonoBehaviour
         if (listaTubesInativos.Count % 2 == 0) 
         {
 
-            for (int i = 1; i > 0; i--)
+            for (int i = 1; i >= 0; i--)
             {
                 Destroy(listaTubesInativos[i]);
                 listaTubesInativos.RemoveAt(i);
@@ -149,6 +151,12 @@ public class ControladorSpawnObjetos2 : MonoBehaviour
         int valRand;
         valRand = 0;
         bool flag = true;
+
+        // The instances of the last spawn that were never shown are destroyed before the pool is
+        // rebuilt; one destroyed through the inactive list is null here.
+        for (; i < listaTubes.Count; i++)
+            if (listaTubes[i] != null && !listaTubes[i].activeSelf)
+                Destroy(listaTubes[i]);
 
         // VERIFICAMOS NA FASE 1
         if (controladorGame.GetScore () <= arrIntervaloChamaOutro [0]) 
@@ -232,32 +240,32 @@ public class ControladorSpawnObjetos2 : MonoBehaviour
         if(obj != null)
         {
             // VALORES DE ALTURA PARA TUBOS DE FASE 2
-            if(obj.Equals("Fase-02-Arvore_Comp_0"))
+            if(obj.name.Equals("Fase-02-Arvore_Comp_0(Clone)"))
             {
                 obj.transform.position = new Vector3(transform.position.x, heightArvore, transform.position.z);
             } 
             // ALTURA PARA PNEUS SIMPLES	
-            else if(obj.Equals("Fase-02-1-Pneu_0"))
+            else if(obj.name.Equals("Fase-02-1-Pneu_0(Clone)"))
             {
                 obj.transform.position = new Vector3(transform.position.x, 4, transform.position.z);
             } 
             // ALTURAS PARA OS  OBJETOS DE FUNDO : PNEUS DUPLOS, ARVORES, GARRAFA, CRANIO
-            else if(obj.Equals("Fase-02-2-Pneus_Comp_1"))
+            else if(obj.name.Equals("Fase-02-2-Pneus_Comp_1(Clone)"))
             {
                 
                 obj.transform.position = new Vector3(transform.position.x, heightPneuDuplo, transform.position.z);
             }
-            else if(obj.Equals("Arvore 2"))
+            else if(obj.name.Equals("Arvore 2(Clone)"))
             {
                 
                 obj.transform.position = new Vector3(transform.position.x, heightPneuDuplo, transform.position.z);
             }
-            else if(obj.Equals("Cranio"))
+            else if(obj.name.Equals("Cranio(Clone)"))
             {
                 
                 obj.transform.position = new Vector3(transform.position.x, heightPneuDuplo, transform.position.z);
             }
-            else if(obj.Equals("Garrafa"))
+            else if(obj.name.Equals("Garrafa(Clone)"))
             {
                 
                 obj.transform.position = new Vector3(transform.position.x, heightPneuDuplo, transform.position.z);

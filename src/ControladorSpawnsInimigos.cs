@@ -100,9 +100,8 @@ public class ControladorSpawnsInimigos : MonoBehaviour
         if (listaTubesInativos.Count % 2 == 0) 
         {
 
-            // The body runs once with i = 1, so on every even count only the second entry is
-            // destroyed.
-            for (int i = 1; i > 0; i--)
+            // On every even count both entries are destroyed, the second first.
+            for (int i = 1; i >= 0; i--)
             {
                 Destroy(listaTubesInativos[i]);
                 listaTubesInativos.RemoveAt(i);
@@ -148,13 +147,18 @@ public class ControladorSpawnsInimigos : MonoBehaviour
         int valRand;
         valRand = 0;
         bool flag = true;
+
+        // The instances of the last spawn that were never shown are destroyed before the pool is
+        // rebuilt; one destroyed through the inactive list is null here.
+        for (; i < listaTubes.Count; i++)
+            if (listaTubes[i] != null && !listaTubes[i].activeSelf)
+                Destroy(listaTubes[i]);
         
         // VERIFICAMOS NA FASE 1
         if (controladorGame.GetScore () <= arrIntervaloChamaOutro [0]) 
         {
 
-            // The pool is rebuilt on every spawn, and the replaced instances stay in the scene
-            // inactive.
+            // The pool is rebuilt on every spawn.
             listaTubes.Clear();
             i = 0;
             for(; i < maxSpawnTubes ;i++)

@@ -10,6 +10,7 @@ public class MovimentoObjetos : MonoBehaviour {
 	public float tempoObjeto = 0;
 	private ControladorGame controladorGame;
 	private ControladorSpawnObjetos2 controladorSpawnObjetos2;
+	private ControladorSpawns controladorSpawns;
 	
 	private float percentualAtual;
 	private float percentualAnterior;
@@ -20,6 +21,7 @@ public class MovimentoObjetos : MonoBehaviour {
 	void Start () {
 		controladorGame = FindObjectOfType (typeof(ControladorGame)) as ControladorGame;
 		controladorSpawnObjetos2 = FindObjectOfType (typeof(ControladorSpawnObjetos2)) as ControladorSpawnObjetos2;
+		controladorSpawns = FindObjectOfType (typeof(ControladorSpawns)) as ControladorSpawns;
 	}
 	
 	void Update () {
@@ -38,20 +40,22 @@ public class MovimentoObjetos : MonoBehaviour {
 		if(controladorGame.GetCurrentState () == GameStates.INGAME)
 			transform.position = transform.position + new Vector3(speedAux,0,0) * Time.deltaTime;
 		
-		// Lifetime counts during pause too; at timeout the object is hidden without being returned
-		// to the pool list.
+		// Lifetime counts during pause too. At timeout or past x -16 the object is hidden and goes
+		// to ControladorSpawnObjetos2's inactive list, save one that ControladorSpawns keeps to reuse.
 		currentTempoObjeto += Time.deltaTime;
 		
 		// Controle de tempo que o objeto vai ficar na tela, antes de sumir 
 		if (currentTempoObjeto >= tempoObjeto) {
 			currentTempoObjeto = 0;
-			
+			if (!controladorSpawns.listaTubes.Contains(gameObject))
+				controladorSpawnObjetos2.AddListaTubesInativos(this.gameObject);
 			this.gameObject.SetActive(false);
 		}
 		
 		
 		if(transform.position.x < -16){
-			controladorSpawnObjetos2.AddListaTubesInativos(this.gameObject);
+			if (!controladorSpawns.listaTubes.Contains(gameObject))
+				controladorSpawnObjetos2.AddListaTubesInativos(this.gameObject);
 			gameObject.SetActive (false);
 		}
 		

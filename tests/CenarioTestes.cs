@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -31,6 +32,8 @@ public class CenarioTestes
 		Assert.True(partida.cena.musica.audio.isPlaying);
 		Assert.True(partida.Ate(() => jogo.cenario_03.activeSelf, 400));
 		Assert.False(jogo.cenario_02.activeSelf);
+		Assert.True(partida.Ate(() => jogo.GetScore() >= 2500, 9000));
+		Assert.True(partida.Ate(() => Partida.Ativos<MovimentoObjetos>().Any(o => o.name == "Nuvem(Clone)"), 300));
 
 		for (int i = 0; i < 200 && partida.estado == GameStates.INGAME; i++)
 			partida.Rodar("hold 100 100 1");
@@ -71,9 +74,14 @@ public class CenarioTestes
 		Assert.True(partida.Ate(() => Partida.Ativos<MovimentoObjetos>().Any(o => fase1.Contains(o.name)), 600));
 		MovimentoObjetos objeto = Partida.Ativos<MovimentoObjetos>().First(o => fase1.Contains(o.name));
 		Assert.True(objeto.transform.position.x > 10);
+		Assert.Equal(gerador.heightPneuDuplo, objeto.transform.position.y);
 		partida.Rodar("frames 30");
 		Assert.True(objeto.transform.position.x < 10);
 		Assert.True(partida.Ate(() => !objeto.gameObject.activeSelf, 361));
+		Assert.True(gerador.listaTubesInativos.Contains(objeto.gameObject) || !Resources.FindObjectsOfTypeAll(typeof(GameObject)).Contains(objeto.gameObject));
+		List<GameObject> lote = gerador.listaTubes.ToList();
+		Assert.True(partida.Ate(() => !gerador.listaTubes.SequenceEqual(lote), 300));
+		Assert.All(lote.Where(t => !t.activeSelf), t => Assert.DoesNotContain(t, Resources.FindObjectsOfTypeAll(typeof(GameObject))));
 
 		Assert.True(partida.Ate(() => Partida.Ativos<MovimentoObjetos>().Any(o => o.name == "Nuvem(Clone)"), 600));
 		Transform nuvem = Partida.Ativos<MovimentoObjetos>().Single(o => o.name == "Nuvem(Clone)").transform;

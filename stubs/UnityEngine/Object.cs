@@ -236,4 +236,22 @@ namespace UnityEngine
 			return copy;
 		}
 	}
+
+	public static class Resources
+	{
+		/// <summary>Every object of the type in the running scene, active or not.</summary>
+		public static Object[] FindObjectsOfTypeAll(Type type)
+		{
+			var found = new List<Object>();
+			var pending = new List<GameObject>(Engine.roots);
+			for (int i = 0; i < pending.Count; i++) {
+				if (type.IsInstanceOfType(pending[i]))
+					found.Add(pending[i]);
+				found.AddRange(pending[i].components.FindAll(type.IsInstanceOfType));
+				foreach (Transform child in pending[i].transform.children)
+					pending.Add(child.gameObject);
+			}
+			return found.ToArray();
+		}
+	}
 }
