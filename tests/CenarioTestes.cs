@@ -78,10 +78,10 @@ public class CenarioTestes
 		partida.Rodar("frames 30");
 		Assert.True(objeto.transform.position.x < 10);
 		Assert.True(partida.Ate(() => !objeto.gameObject.activeSelf, 361));
-		Assert.True(gerador.listaTubesInativos.Contains(objeto.gameObject) || !Resources.FindObjectsOfTypeAll(typeof(GameObject)).Contains(objeto.gameObject));
+		Assert.True(gerador.listaTubesInativos.Contains(objeto.gameObject) || !Partida.NaCena(objeto.gameObject));
 		List<GameObject> lote = gerador.listaTubes.ToList();
 		Assert.True(partida.Ate(() => !gerador.listaTubes.SequenceEqual(lote), 300));
-		Assert.All(lote.Where(t => !t.activeSelf), t => Assert.DoesNotContain(t, Resources.FindObjectsOfTypeAll(typeof(GameObject))));
+		Assert.DoesNotContain(lote, t => !t.activeSelf && Partida.NaCena(t));
 
 		Assert.True(partida.Ate(() => Partida.Ativos<MovimentoObjetos>().Any(o => o.name == "Nuvem(Clone)"), 600));
 		Transform nuvem = Partida.Ativos<MovimentoObjetos>().Single(o => o.name == "Nuvem(Clone)").transform;

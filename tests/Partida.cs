@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 // The engine's stand-in holds one running scene, so the tests run one at a time.
@@ -77,6 +78,9 @@ public class Partida
 		Engine.heard.Clear();
 		return nomes;
 	}
+
+	/// <summary>Whether the object is still in the scene, active or not (not destroyed).</summary>
+	public static bool NaCena(GameObject objeto) => Resources.FindObjectsOfTypeAll(typeof(GameObject)).Contains(objeto);
 
 	public static T[] Ativos<T>() where T : Component => (T[])UnityEngine.Object.FindObjectsOfType(typeof(T));
 }

@@ -71,7 +71,7 @@ public class RodadaTestes
 		Assert.True(longe.transform.position.x < entrada.x);
 		var lote = gerador.listaTubes.ToList();
 		Assert.True(partida.Ate(() => !gerador.listaTubes.SequenceEqual(lote), 130));
-		Assert.All(lote.Where(t => !t.activeSelf), t => Assert.DoesNotContain(t, Resources.FindObjectsOfTypeAll(typeof(GameObject))));
+		Assert.DoesNotContain(lote, t => !t.activeSelf && Partida.NaCena(t));
 
 		Assert.True(partida.Ate(() => Partida.Ativos<Obstaculos>().Any(o => o.movimentacaoDiferenciada), 1200));
 		Obstaculos balanca = Partida.Ativos<Obstaculos>().First(o => o.movimentacaoDiferenciada);
@@ -90,7 +90,7 @@ public class RodadaTestes
 
 		Assert.True(partida.Ate(() => !longe.gameObject.activeSelf, 1200));
 		Assert.True(longe.transform.position.x <= -13);
-		Assert.True(gerador.listaTubesInativos.Contains(longe.gameObject) || !Resources.FindObjectsOfTypeAll(typeof(GameObject)).Contains(longe.gameObject));
+		Assert.True(gerador.listaTubesInativos.Contains(longe.gameObject) || !Partida.NaCena(longe.gameObject));
 		Assert.True(partida.Ate(() => Partida.Ativos<DisparoInimigo>().Length > 0, 1200));
 	}
 
